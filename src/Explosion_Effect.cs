@@ -110,9 +110,9 @@ public class Explosion_Effect : MonoBehaviour
         iTween.MoveTo(GameObject.Find("BG20"), iTween.Hash("x", 0f, "y", -26.7f, "z", 10.6f, "time", 20f, "islocal", true, "easetype", iTween.EaseType.linear));
 
         yield return new WaitForSeconds(20);
-        // Runs once per full pass, after 21 waits of 20 seconds, so 420 seconds after the pass
+        // Runs once per full pass, after 20 waits of 20 seconds, so 400 seconds after the pass
         // began.
-        GameManager.Instance.TaskComplete();
+        Game_Manager.Instance.TaskComplete();
 
         // Index 19 is the twentieth entry, so BGs must hold at least twenty objects or this
         // throws.

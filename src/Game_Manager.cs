@@ -29,4 +29,12 @@ static Game_Manager instance;
         }
     }
 
+    /// <summary>
+    /// Counts one finished pass of the backgrounds.
+    /// </summary>
+    public void TaskComplete()
+    {
+        countBg++;
+    }
+
 }
