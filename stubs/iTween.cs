@@ -1,6 +1,5 @@
 // A small replacement for the iTween tween library, with only what the scripts call: Hash, MoveTo and linear
 // easing. MoveTo adds a tween to the target that moves it in game time and removes itself on arrival.
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -26,7 +25,7 @@ public class iTween : MonoBehaviour
         tween.from = tween.local ? target.transform.localPosition : target.transform.position;
         tween.to = new Vector3((float)args["x"], (float)args["y"], (float)args["z"]);
         tween.startFrame = Time.frameCount;
-        tween.frames = (int)Math.Round((float)args["time"] / Time.deltaTime);
+        tween.frames = PlayerLoop.Frames((float)args["time"]);
     }
 
     void Update()
