@@ -34,7 +34,7 @@ public static class Program
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
         {
-            for (var frames = (int)Math.Round(seconds / Time.deltaTime); frames > 0; frames--) PlayerLoop.RunFrame();
+            for (var frames = PlayerLoop.Frames(seconds); frames > 0; frames--) PlayerLoop.RunFrame();
         }
         else if (words.Length == 3 && words[0] == "click")
         {

@@ -207,7 +207,7 @@ namespace UnityEngine
 
         static bool Live(Behaviour b) => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
 
-        internal static int Frames(float seconds) => (int)Math.Round(seconds / Time.deltaTime);
+        public static int Frames(float seconds) => (int)Math.Round(seconds / Time.deltaTime);
 
         internal static List<GameObject> Family(GameObject ancestor) => objects.Where(o =>
         {
