@@ -99,11 +99,11 @@ public static class Program
         new GameObject("Notice").AddComponent<notice>();
         new GameObject("Countdown").AddComponent<countdown>();
 
-        var knife = new GameObject("E36");
+        var knife = new GameObject("E36") { tag = "DesObj" };
         knife.transform.position = new Vector3(0, 3, 0);
         knife.AddComponent<Rigidbody>();
         knife.AddComponent<Collider>();
-        var target = new GameObject("Target") { tag = "DesObj" };
+        var target = new GameObject("Target");
         target.AddComponent<Collider>().isTrigger = true;
         var brokenKnife = new GameObject("BrokenKnife");
         target.AddComponent<Objects_Destroy>().knifeDes = brokenKnife;

@@ -46,8 +46,9 @@ public class Explosion_Effect : MonoBehaviour
     IEnumerator recursion()
     {
         PlayerPrefs.SetInt("BG", 1);
-        // GameObject.Find only returns active objects, so BG1 must be active at this point or the
-        // tween gets no target.
+        // GameObject.Find only returns active objects, and the swaps hid BG1 during the last pass, so
+        // it is shown again before the tween looks it up.
+        BGs[0].SetActive(true);
         iTween.MoveTo(GameObject.Find("BG1"), iTween.Hash("x", 0f, "y", -26.7f, "z", 10.6f, "time", 20f, "islocal", true, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(20);
         PlayerPrefs.SetInt("BG", 2);
@@ -104,9 +105,7 @@ public class Explosion_Effect : MonoBehaviour
         PlayerPrefs.SetInt("BG", 19);
         iTween.MoveTo(GameObject.Find("BG19"), iTween.Hash("x", 0f, "y", -26.7f, "z", 10.6f, "time", 20f, "islocal", true, "easetype", iTween.EaseType.linear));
        yield return new WaitForSeconds(20);
-        // This step writes 19 again, so the stored key reads 19 for both of the last two
-        // backgrounds.
-        PlayerPrefs.SetInt("BG", 19);
+        PlayerPrefs.SetInt("BG", 20);
         iTween.MoveTo(GameObject.Find("BG20"), iTween.Hash("x", 0f, "y", -26.7f, "z", 10.6f, "time", 20f, "islocal", true, "easetype", iTween.EaseType.linear));
 
         yield return new WaitForSeconds(20);
@@ -127,8 +126,8 @@ public class Explosion_Effect : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by InvokeRepeating; count steps 1 to 19 and resets to 0 at 19, so the swaps repeat
-    /// every 380 seconds.
+    /// Called by InvokeRepeating; count steps 1 to 20 and resets to 0 at 20, so the swaps repeat
+    /// every 400 seconds, in step with each pass of recursion.
     /// </summary>
     public void BackgroundChange()
     {
@@ -272,9 +271,14 @@ public class Explosion_Effect : MonoBehaviour
             BGs[19].SetActive(true);
             BGs[18].SetActive(false);
             BGs[18].transform.position = new Vector3(0, 26.4f, 10.6f);
-            // The reset comes after index 19 is shown, so the next call starts again at count 1.
-            count = 0;
 
+        }
+        if (count == 20)
+        {
+            // recursion hides index 19 as its pass ends; this moves it back up, and the next call
+            // starts again at count 1.
+            BGs[19].transform.position = new Vector3(0, 26.4f, 10.6f);
+            count = 0;
         }
     }
 

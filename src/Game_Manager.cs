@@ -21,9 +21,10 @@ static Game_Manager instance;
         {
             if (instance == null)
             {
-                // Built with new rather than AddComponent, so the instance is not attached to any
-                // GameObject.
-                instance = new Game_Manager();
+                // Attached to its own GameObject, as a component made with new is never alive to the
+                // engine's null check, and kept across scene loads so the count survives a replay.
+                instance = new GameObject("Game_Manager").AddComponent<Game_Manager>();
+                DontDestroyOnLoad(instance.gameObject);
             }
             return instance;
         }

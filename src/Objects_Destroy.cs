@@ -17,9 +17,8 @@ public class Objects_Destroy : MonoBehaviour
 
     public void OnTriggerEnter(Collider desObj)
     {
-        // Checks this object's own tag, not the one that entered, so any collider entering
-        // triggers it.
-        if (gameObject.CompareTag("DesObj"))
+        // Only a collider tagged DesObj entering triggers it.
+        if (desObj.CompareTag("DesObj"))
         {
             Debug.Log("knife");
             // Shows the object set in the inspector.

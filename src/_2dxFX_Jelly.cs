@@ -184,7 +184,10 @@ CanvasImage.material.SetFloat ("_Speed", Speed);
 	}
 			if (ForceMaterial == null) {
 				ActiveChange = true;
-				// Each enable makes a new private material.
+				// Each enable makes a new private material, and frees the one from the last enable.
+				if (tempMaterial != null) {
+					DestroyImmediate (tempMaterial);
+				}
 				tempMaterial = new Material (Shader.Find (shader));
 				tempMaterial.hideFlags = HideFlags.None;
 				if (this.gameObject.GetComponent<SpriteRenderer> () != null) {

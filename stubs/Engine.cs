@@ -20,6 +20,22 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
+        // As in the engine, a destroyed object, or a component that was never added to a GameObject, equals null.
+        bool alive => !destroyed && !(this is Component component && component.gameObject is null);
+
+        public static bool operator ==(Object a, Object b) => a is null ? b is null || !b.alive : b is null ? !a.alive : ReferenceEquals(a, b);
+
+        public static bool operator !=(Object a, Object b) => !(a == b);
+
+        public override bool Equals(object other) => other is Object o ? this == o : other is null && !alive;
+
+        public override int GetHashCode() => base.GetHashCode();
+
+        /// <summary>
+        /// Keeps the object when a scene loads, outside the active scene.
+        /// </summary>
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
+
         public static void Destroy(Object obj)
         {
             if (obj is GameObject gameObject)
@@ -30,6 +46,10 @@ namespace UnityEngine
             {
                 component.destroyed = true;
                 component.gameObject.components.Remove(component);
+            }
+            else
+            {
+                obj.destroyed = true;
             }
         }
 
@@ -43,6 +63,8 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
+
+        public bool CompareTag(string tag) => gameObject.CompareTag(tag);
     }
 
     public class Behaviour : Component
@@ -73,6 +95,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
+        internal bool kept;
 
         public GameObject(string name)
         {

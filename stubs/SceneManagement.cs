@@ -10,7 +10,7 @@ namespace UnityEngine.SceneManagement
     {
         public int buildIndex { get; internal set; }
 
-        public GameObject[] GetRootGameObjects() => PlayerLoop.objects.Where(o => o.transform.parent == null).ToArray();
+        public GameObject[] GetRootGameObjects() => PlayerLoop.objects.Where(o => o.transform.parent == null && !o.kept).ToArray();
     }
 
     public static class SceneManager

@@ -49,7 +49,17 @@ public class GameTests
         Assert.NotNull(GameObject.Find("BG2"));
         Assert.Equal(2, PlayerPrefs.GetInt("BG"));
 
-        Program.Execute("wait 380");
+        var output = Capture(() => Program.Execute("wait 389"));
+        Assert.Equal(passes + 1, Game_Manager.Instance.countBg);
+        Assert.DoesNotContain("Exception", output);
+        Assert.InRange(first.transform.position.y, -0.25f, -0.05f);
+        Assert.Equal("(0.0, 26.4, 10.6)", Root("BG20").transform.position.ToString());
+
+        Program.Execute("wait 11");
+        Assert.False(first.activeSelf);
+        Assert.NotNull(GameObject.Find("BG2"));
+
+        Program.Load();
         Assert.Equal(passes + 1, Game_Manager.Instance.countBg);
     }
 
@@ -88,7 +98,7 @@ public class GameTests
         Assert.True(Root("BrokenKnife").activeSelf);
 
         Program.Load();
-        GameObject.Find("Target").tag = "Untagged";
+        GameObject.Find("E36").tag = "Untagged";
         output = Capture(() => Program.Execute("wait 5"));
         Assert.True(GameObject.Find("E36").transform.position.y < 0);
         Assert.DoesNotContain("knife", output);
