@@ -38,18 +38,14 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
+            obj.destroyed = true;
             if (obj is GameObject gameObject)
             {
                 PlayerLoop.Remove(gameObject);
             }
             else if (obj is Component component)
             {
-                component.destroyed = true;
                 component.gameObject.components.Remove(component);
-            }
-            else
-            {
-                obj.destroyed = true;
             }
         }
 
