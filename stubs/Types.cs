@@ -36,8 +36,6 @@ namespace UnityEngine
     {
         public static int frameCount { get; internal set; }
 
-        public static float time => frameCount / 50f;
-
         public static float deltaTime => 0.02f;
     }
 
